@@ -42,16 +42,18 @@ namespace BepInEx.Configuration
     {
         private readonly string path;
 
+        private readonly IniData data;
+
         public ConfigFile(string path)
         {
             this.path = path;
+            IniDataParser parser = new IniDataParser();
+            parser.Configuration.CommentString = "#";
+            data = parser.Parse(File.Exists(path) ? File.ReadAllText(path) : "");
         }
 
         public ConfigWrapper<T> Wrap<T>(string section, string key, string description, T defaultValue)
         {
-            IniDataParser parser = new IniDataParser();
-            parser.Configuration.CommentString = "#";
-            IniData data = parser.Parse(File.Exists(path) ? File.ReadAllText(path) : "");
             string value = data[section][key];
             if (value == null)
             {
